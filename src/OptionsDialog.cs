@@ -10,6 +10,7 @@ namespace ExternalUI
         private Label opacityLabel;
         private Button applyButton;
         private Button cancelButton;
+        private readonly int initialOpacityValue;
 
         public bool IsTransparencyEnabled { get; private set; }
         public int OpacityValue { get; private set; }
@@ -19,11 +20,13 @@ namespace ExternalUI
             InitializeComponent();
             IsTransparencyEnabled = isTransparencyEnabled;
             OpacityValue = opacityValue;
+            initialOpacityValue = opacityValue;
 
-            optionCheckBox.Checked = IsTransparencyEnabled;
             // TrackBar.Value throws ArgumentOutOfRangeException outside Minimum..Maximum, so
             // opacityValue must be 0 to 100.
             opacityTrackBar.Value = OpacityValue;
+            optionCheckBox.Checked = IsTransparencyEnabled;
+            opacityTrackBar.Enabled = IsTransparencyEnabled;
             // Setting Value in code does not raise Scroll, so the label is filled here.
             opacityLabel.Text = $"Opacity: {OpacityValue}%";
         }
@@ -39,6 +42,7 @@ namespace ExternalUI
             // Option CheckBox
             this.optionCheckBox.Text = "Enable Transparency";
             this.optionCheckBox.Location = new System.Drawing.Point(10, 10);
+            this.optionCheckBox.AutoSize = true;
             this.optionCheckBox.CheckedChanged += OptionCheckBox_CheckedChanged;
 
             // Opacity TrackBar
@@ -48,8 +52,8 @@ namespace ExternalUI
             this.opacityTrackBar.Scroll += OpacityTrackBar_Scroll;
 
             // Opacity Label
-            this.opacityLabel.Location = new System.Drawing.Point(10, 70);
-            this.opacityLabel.Size = new System.Drawing.Size(200, 30);
+            this.opacityLabel.Location = new System.Drawing.Point(10, 85);
+            this.opacityLabel.Size = new System.Drawing.Size(200, 20);
 
             // Apply Button
             this.applyButton.Text = "Apply";
@@ -74,8 +78,8 @@ namespace ExternalUI
         private void OptionCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             opacityTrackBar.Enabled = optionCheckBox.Checked;
-            // Unchecking forces 100; checking again keeps 100 rather than the slider's position.
-            OpacityValue = optionCheckBox.Checked ? OpacityValue : 100;
+            // Unchecking forces 100; checking again takes the slider's position.
+            OpacityValue = optionCheckBox.Checked ? opacityTrackBar.Value : 100;
             opacityLabel.Text = $"Opacity: {OpacityValue}%";
         }
 
@@ -94,8 +98,7 @@ namespace ExternalUI
 
         private void CancelButton_Click(object sender, EventArgs e)
         {
-            // OpacityValue changes live with the slider and checkbox, so after Cancel it may
-            // differ from the value passed in.
+            OpacityValue = initialOpacityValue;
             DialogResult = DialogResult.Cancel;
             this.Close();
         }
